@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Softbiz.Business;
 using Softbiz.Windows;
 using Softbiz.Windows.Csla;
-using Softbiz.Business.Csla;
 using RalnoVel.BakTracker.WindowsUI.Properties;
 using System.IO;
 using System.Xml.Serialization;

@@ -36,7 +36,7 @@ namespace RalnoVel.BakTracker.WindowsUI
             {
                 BackupTask backupTask = BackupTask.GetBackupTask(backupTaskId);
                 RestoreTask.CopyFrom(backupTask);
-                dlgOpen.InitialDirectory = backupTask.DestinationFolder;
+                ctlFilePath.dlgFileOpen.InitialDirectory = backupTask.DestinationFolder;
             }
             catch (Exception ex)
             {
