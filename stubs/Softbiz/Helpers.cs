@@ -146,9 +146,11 @@ namespace Softbiz.Windows
                 bindingSource.DataSource = text.Length == 0 ? list : new BindingList<C>(list
                     .Where(i => Convert.ToString(descriptor.GetValue(i)).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
                     .ToList());
+                // Mono binds the grid's columns only when its data source is set.
+                grid.DataSource = null;
+                grid.DataSource = bindingSource;
             };
             searchBox.Filter();
-            grid.DataSource = bindingSource;
         }
     }
 
@@ -220,7 +222,11 @@ namespace Softbiz.Windows
         {
             try
             {
-                Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
+                // Mono's shell execute no longer reaches xdg-open, the desktop's opener: it is run directly.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start(new ProcessStartInfo("xdg-open", "\"" + target + "\"") { UseShellExecute = false });
+                else
+                    Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
                 return true;
             }
             catch (Exception ex)
