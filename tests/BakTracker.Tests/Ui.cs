@@ -19,6 +19,7 @@ namespace BakTracker.Tests
     {
         private readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> m_expected = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
         private readonly HashSet<Form> m_handled = new HashSet<Form>();
+        private Exception m_failure;
 
         public static readonly string RepoRoot = FindRepoRoot();
 
@@ -68,6 +69,7 @@ namespace BakTracker.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             if (!thread.Join(TimeSpan.FromSeconds(120))) throw new TimeoutException("The UI test hung.");
+            if (m_failure != null) error = m_failure;
             if (error != null) throw new Exception(error.Message, error);
             Assert.True(m_expected.Count == 0, m_expected.Count + " expected dialog(s) did not open.");
         }
@@ -102,7 +104,24 @@ namespace BakTracker.Tests
             if (form == null) return;
             m_handled.Add(form);
             m_expected.Dequeue();
-            expected.Value(form);
+            // Run outside the timer's tick, so that the dialogs this handler opens are handled too.
+            form.BeginInvoke((Action)(() =>
+            {
+                try { expected.Value(form); }
+                catch (Exception ex) { Fail(ex); }
+            }));
+        }
+
+        /// <summary>Keeps the first failure and closes the open forms, so that the test ends.</summary>
+        private void Fail(Exception ex)
+        {
+            if (m_failure == null) m_failure = ex;
+            m_expected.Clear();
+            foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
+            {
+                if (form.Modal) form.DialogResult = DialogResult.Cancel;
+                else form.Close();
+            }
         }
 
         /// <summary>Processes events until the condition holds.</summary>
