@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -51,11 +52,15 @@ namespace BakTracker.Tests
             return dir;
         }
 
-        /// <summary>Runs the body on an STA thread, with a timer that handles the expected dialogs.</summary>
+        /// <summary>
+        /// Runs the body on the one UI thread of the tests, with a timer that handles the expected
+        /// dialogs. (Mono's WindowsFormsSynchronizationContext posts to the first thread that used it.)
+        /// </summary>
         public void Run(Action body)
         {
             Exception error = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEventSlim();
+            s_work.Add(() =>
             {
                 using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
                 {
@@ -65,13 +70,23 @@ namespace BakTracker.Tests
                     catch (Exception ex) { error = ex; }
                     timer.Stop();
                 }
+                done.Set();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            if (!thread.Join(TimeSpan.FromSeconds(120))) throw new TimeoutException("The UI test hung.");
+            if (!done.Wait(TimeSpan.FromSeconds(120))) throw new TimeoutException("The UI test hung.");
             if (m_failure != null) error = m_failure;
             if (error != null) throw new Exception(error.Message, error);
             Assert.True(m_expected.Count == 0, m_expected.Count + " expected dialog(s) did not open.");
+        }
+
+        private static readonly BlockingCollection<Action> s_work = StartUiThread();
+
+        private static BlockingCollection<Action> StartUiThread()
+        {
+            var work = new BlockingCollection<Action>();
+            var thread = new Thread(() => { foreach (Action action in work.GetConsumingEnumerable()) action(); }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return work;
         }
 
         /// <summary>Handles the next form of type T that opens.</summary>
