@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
@@ -116,6 +117,27 @@ namespace Softbiz.Windows.Csla
         }
 
         public object BusinessObject { get; set; }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            ActivateBindings(this);
+            base.OnLoad(e);
+        }
+
+        /// <summary>Mono leaves the bindings of controls on tab pages not yet shown inactive: they are bound anew once the form loads.</summary>
+        private void ActivateBindings(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                foreach (Binding binding in control.DataBindings.Cast<Binding>().ToArray())
+                {
+                    control.DataBindings.Remove(binding);
+                    control.DataBindings.Add(new Binding(binding.PropertyName, binding.DataSource, binding.BindingMemberInfo.BindingMember,
+                        binding.FormattingEnabled, binding.DataSourceUpdateMode));
+                }
+                ActivateBindings(control);
+            }
+        }
 
         public bool ApplyVisible
         {
