@@ -111,6 +111,7 @@ namespace BakTracker.Tests
                 Click(main, "btnNew");
                 save("Three");
                 Ui.Find<Grid>(main, "grid").ContextMenuStrip.Items[0].PerformClick();
+                Assert.False(Application.OpenForms.OfType<FormConnectionStringSelect>().Any());
                 Assert.Equal(new[] { "One", "Three", "Two" }, Names(main));
             });
             Assert.Equal(3, BackupTaskList.GetList().Count);

@@ -31,6 +31,8 @@ namespace BakTracker.Tests
             DataFolder = Path.Combine(Path.GetTempPath(), "bt-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataFolder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", DataFolder);
+            UpdateServer.EnsureStarted();
+            UpdateServer.UpdateInfo = null;
             Environment.SetEnvironmentVariable("XDG_OPEN_LOG", OpenLog);
             string path = Environment.GetEnvironmentVariable("PATH");
             string stubs = Path.Combine(RepoRoot, "stubs", "schtasks") + ":" + Path.Combine(RepoRoot, "stubs", "xdg-open");
@@ -137,6 +139,12 @@ namespace BakTracker.Tests
                 if (form.Modal) form.DialogResult = DialogResult.Cancel;
                 else form.Close();
             }
+        }
+
+        /// <summary>Processes events until every expected dialog has been handled.</summary>
+        public void WaitForDialogs()
+        {
+            WaitFor(() => m_expected.Count == 0);
         }
 
         /// <summary>Processes events until the condition holds.</summary>
