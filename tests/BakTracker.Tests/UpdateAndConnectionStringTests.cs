@@ -48,6 +48,7 @@ namespace BakTracker.Tests
                 var form = Application.OpenForms.OfType<FormNewVersionDownload>().Single();
                 Assert.Contains("9.1.0.0", Ui.Find<Label>(form, "lblMessage").Text);
                 Ui.Find<Button>(form, "btnDownload").PerformClick();
+                Ui.WaitFor(() => File.Exists(m_ui.OpenLog));
                 form.Close();
             });
             Assert.Equal(UpdateServer.Download, File.ReadAllText(Path.Combine(Path.GetTempPath(), "BakTracker-9.1.zip")));
