@@ -22,7 +22,7 @@ namespace RalnoVel.BakTracker.WindowsUI
                 Name = "lblVersion",
                 Location = new Point(12, 78),
                 AutoSize = true,
-                Text = StringsBtb.BakTracker + " " + Application.ProductVersion
+                Text = StringsBtb.BakTracker + " " + typeof(FormAbout).Assembly.GetName().Version
             };
             var btnOK = new BtnButton { Name = "btnOK", Text = "OK", DialogResult = DialogResult.OK, Location = new Point(233, 115) };
             Controls.AddRange(new Control[] { picLogo, lblVersion, btnOK });

@@ -18,7 +18,10 @@ namespace RalnoVel.BakTracker.WindowsUI
             grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "colResult", DataPropertyName = "Result", HeaderText = "Result", Width = 200 });
             grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "colFileName", DataPropertyName = "FileName", HeaderText = "File", AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill });
             grid.DataSource = BackupLog.Load(backupTask.Id).OrderByDescending(i => i.Date).ToList();
+            var btnClose = new BtnButton { Name = "btnClose", Text = "Close", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
             Controls.Add(grid);
+            Controls.Add(btnClose);
+            CancelButton = btnClose;
             SetGrid(grid);
         }
     }

@@ -21,7 +21,7 @@ namespace Softbiz.Windows
         public OpenFileDialog dlgFileOpen = new OpenFileDialog();
         public FolderBrowserDialog dlgFolderBrowse = new FolderBrowserDialog();
         public FileDragDropper dragDropper = new FileDragDropper();
-        public LinkLabel linkValue = new LinkLabel { Dock = DockStyle.Fill, AutoEllipsis = true, TextAlign = ContentAlignment.MiddleLeft };
+        public LinkLabel linkValue = new LinkLabel { Dock = DockStyle.Fill };
 
         public CtlFileFolderBrowser()
         {
