@@ -105,7 +105,7 @@ namespace Softbiz.Windows
             m_list.DoubleClick += (s, e) => btnOK.PerformClick();
 
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), company, product, "ConnectionStrings");
-            if (!Directory.Exists(folder)) return;
+            Directory.CreateDirectory(folder);
             var serializer = new XmlSerializer(typeof(ConnectionString));
             foreach (string file in Directory.GetFiles(folder, "*.xml").OrderBy(f => f))
             {

@@ -266,5 +266,35 @@ namespace BakTracker.Tests
             Assert.Equal("Sales on srv", task.Name);
             Assert.Equal(CompressionType.Zip, task.CompressionType);
         }
+    
+        [Fact]
+        public void SavedTaskFieldsLoadBackAndAMissingTaskIsAnError()
+        {
+            DateTime start = DateTime.Today.AddHours(21).AddMinutes(15);
+            BackupTask saved = SaveTask("Alpha", t =>
+            {
+                t.IntegratedSecurity = true;
+                t.UserName = "user";
+                t.Password = "secret";
+                t.AppendTimestamp = false;
+                t.DeleteBackupsOlderThanXDays = 7;
+                t.CompressionType = CompressionType.SevenZip;
+                t.IsScheduledTask = true;
+                t.ScheduleFrequency = ScheduleFrequency.Every6Hours;
+                t.StartTime = start;
+                t.MaxNumberOfBackupsPerDay = 3;
+            });
+            BackupTask loaded = BackupTask.GetBackupTask(saved.Id);
+            Assert.False(loaded.IsNew || loaded.IsDirty);
+            Assert.Equal(new object[] { "Alpha", "localhost,1", "AlphaDb", true, "user", "secret", Path.GetTempPath(), false, 7,
+                    CompressionType.SevenZip, true, ScheduleFrequency.Every6Hours, start, 3 },
+                new object[] { loaded.Name, loaded.InstanceName, loaded.DatabaseName, loaded.IntegratedSecurity, loaded.UserName, loaded.Password,
+                    loaded.DestinationFolder, loaded.AppendTimestamp, loaded.DeleteBackupsOlderThanXDays, loaded.CompressionType,
+                    loaded.IsScheduledTask, loaded.ScheduleFrequency, loaded.StartTime, loaded.MaxNumberOfBackupsPerDay });
+            Assert.Equal(saved.FileName, Path.Combine(m_ui.TasksFolder, saved.Id + ".xml"));
+
+            BackupTask.DeleteBackupTask(saved.Id);
+            Assert.Throws<FileNotFoundException>(() => BackupTask.GetBackupTask(saved.Id));
+        }
     }
 }
