@@ -177,6 +177,7 @@ namespace Softbiz.Windows
         {
             Text = StringsWin.CheckForUpdatesCaption;
             Size = new Size(400, 160);
+            StartPosition = FormStartPosition.Manual;
             var lblMessage = new Label
             {
                 Name = "lblMessage", Dock = DockStyle.Fill, Padding = new Padding(12),
