@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Data.SqlClient;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -215,21 +214,11 @@ namespace RalnoVel.BakTracker.Business
 
         private static int RunSchtasks(string arguments, bool throwOnError)
         {
-            var startInfo = new ProcessStartInfo("schtasks", arguments)
-            {
-                UseShellExecute = false,
-                CreateNoWindow = true,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true
-            };
-            using (var process = Process.Start(startInfo))
-            {
-                string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
-                process.WaitForExit();
-                if (process.ExitCode != 0 && throwOnError)
-                    throw new InvalidOperationException(output.Trim());
-                return process.ExitCode;
-            }
+            string output;
+            int exitCode = BackupOperation.RunProcess("schtasks", arguments, out output);
+            if (exitCode != 0 && throwOnError)
+                throw new InvalidOperationException(output);
+            return exitCode;
         }
 
         #endregion
