@@ -10,10 +10,8 @@ using Xunit;
 
 namespace BakTracker.Tests
 {
-    public class BackupTests : IDisposable
+    public class BackupTests : SqlTestBase
     {
-        private readonly Ui m_ui = new Ui();
-        private readonly SqlStandIn m_sql = new SqlStandIn();
         private readonly string m_destination;
 
         public BackupTests()
@@ -21,12 +19,6 @@ namespace BakTracker.Tests
             m_destination = Path.Combine(m_ui.DataFolder, "Backups");
             Directory.CreateDirectory(m_destination);
             m_sql.CreateDatabase("Sales", "sales data");
-        }
-
-        public void Dispose()
-        {
-            m_sql.Dispose();
-            m_ui.Dispose();
         }
 
         private BackupTask SaveTask(Action<BackupTask> setUp = null)

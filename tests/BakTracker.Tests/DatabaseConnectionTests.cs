@@ -8,16 +8,8 @@ using Xunit;
 
 namespace BakTracker.Tests
 {
-    public class DatabaseConnectionTests : IDisposable
+    public class DatabaseConnectionTests : SqlTestBase
     {
-        private readonly Ui m_ui = new Ui();
-        private readonly SqlStandIn m_sql = new SqlStandIn();
-
-        public void Dispose()
-        {
-            m_sql.Dispose();
-            m_ui.Dispose();
-        }
 
         private void WithEditDialog(BackupTask task, Action<FormBackupTaskEdit> body)
         {

@@ -9,10 +9,8 @@ using Xunit;
 
 namespace BakTracker.Tests
 {
-    public class RestoreTests : IDisposable
+    public class RestoreTests : SqlTestBase
     {
-        private readonly Ui m_ui = new Ui();
-        private readonly SqlStandIn m_sql = new SqlStandIn();
         private readonly BackupTask m_task;
 
         public RestoreTests()
@@ -23,12 +21,6 @@ namespace BakTracker.Tests
                 m_sql.Connect(t, "Sales");
                 t.DestinationFolder = m_ui.DataFolder;
             });
-        }
-
-        public void Dispose()
-        {
-            m_sql.Dispose();
-            m_ui.Dispose();
         }
 
         private string Backup(CompressionType compressionType)

@@ -10,10 +10,8 @@ using Xunit;
 
 namespace BakTracker.Tests
 {
-    public class SchedulerTests : IDisposable
+    public class SchedulerTests : SqlTestBase
     {
-        private readonly Ui m_ui = new Ui();
-        private readonly SqlStandIn m_sql = new SqlStandIn();
         private readonly BackupTask m_task;
 
         public SchedulerTests()
@@ -27,11 +25,10 @@ namespace BakTracker.Tests
             });
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Environment.SetEnvironmentVariable("SCHTASKS_DIR", null);
-            m_sql.Dispose();
-            m_ui.Dispose();
+            base.Dispose();
         }
 
         private string Entry(BackupTask task)

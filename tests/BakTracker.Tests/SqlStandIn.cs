@@ -49,4 +49,17 @@ namespace BakTracker.Tests
             try { Directory.Delete(DataFolder, true); } catch (IOException) { }
         }
     }
+
+    /// <summary>A test class's UI environment and SQL Server stand-in, both disposed after each test.</summary>
+    public abstract class SqlTestBase : IDisposable
+    {
+        protected readonly Ui m_ui = new Ui();
+        protected readonly SqlStandIn m_sql = new SqlStandIn();
+
+        public virtual void Dispose()
+        {
+            m_sql.Dispose();
+            m_ui.Dispose();
+        }
+    }
 }
