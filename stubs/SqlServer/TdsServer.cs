@@ -398,6 +398,7 @@ namespace SqlServerStandIn
             try
             {
                 lock (m_filesLock) File.Copy(dataFile, fileName, true);
+                File.SetLastWriteTimeUtc(fileName, DateTime.UtcNow);
                 length = new FileInfo(fileName).Length;
             }
             catch (Exception ex)

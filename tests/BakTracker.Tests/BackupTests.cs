@@ -165,7 +165,11 @@ namespace BakTracker.Tests
         public void RetentionDeletesOnlyThisTasksOlderBackups()
         {
             BackupTask task = SaveTask(t => t.DeleteBackupsOlderThanXDays = 2);
+            File.SetLastWriteTime(m_sql.DatabaseFile("Sales"), DateTime.Now.AddDays(-3));
             string old = Run(task).DestinationBakFileName;
+            System.Threading.Thread.Sleep(1100);
+            string today = Run(task).DestinationBakFileName;
+            Assert.True(File.Exists(old));
             File.SetLastWriteTime(old, DateTime.Now.AddDays(-3));
             string other = Path.Combine(m_destination, "Sales_20200101_000000.bak");
             File.WriteAllText(other, "another task's backup");
@@ -175,6 +179,7 @@ namespace BakTracker.Tests
             BackupCreator creator = Run(task);
             Assert.False(File.Exists(old));
             Assert.True(File.Exists(other));
+            Assert.True(File.Exists(today));
             Assert.True(File.Exists(creator.DestinationBakFileName));
             Assert.Contains("Deleted " + old, creator.Output);
         }
