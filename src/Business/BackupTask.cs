@@ -265,8 +265,10 @@ namespace RalnoVel.BakTracker.Business
             return task;
         }
 
+        /// <summary>Deletes the task's Task Scheduler entry, when there is one, then its files.</summary>
         public static void DeleteBackupTask(Guid id)
         {
+            GetBackupTask(id).DeleteScheduledTask();
             File.Delete(GetFileName(id));
             File.Delete(BackupLog.GetFileName(id));
         }

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Csla;
 using Microsoft.Win32;
@@ -143,12 +144,17 @@ namespace Softbiz.Windows
             searchBox.Filter = () =>
             {
                 string text = searchBox.Text.Trim();
+                // Mono binds the grid's columns only when its data source is set, and throws when the
+                // list shrinks under a grid whose current cell is on a row that is gone.
+                grid.DataSource = null;
                 bindingSource.DataSource = text.Length == 0 ? list : new BindingList<C>(list
                     .Where(i => Convert.ToString(descriptor.GetValue(i)).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)
                     .ToList());
-                // Mono binds the grid's columns only when its data source is set.
-                grid.DataSource = null;
                 grid.DataSource = bindingSource;
+                // .NET raises CurrentChanged when the list is reset to no items; Mono does not.
+                if (bindingSource.Count == 0)
+                    typeof(BindingSource).GetMethod("OnCurrentChanged", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(bindingSource, new object[] { EventArgs.Empty });
             };
             searchBox.Filter();
         }

@@ -80,6 +80,13 @@ namespace BakTracker.Tests
             Ui.WaitFor(() => Ui.Find<Button>(main, "btnEdit").Enabled);
         }
 
+        /// <summary>Waits until the main window has handled the last change of the current task.</summary>
+        private static void WaitForCurrentChanged(FormMain main)
+        {
+            var timer = Ui.Field<Timer>(main, "m_timerCurrentChanged");
+            Ui.WaitFor(() => !timer.Enabled);
+        }
+
         [Fact]
         public void SearchBoxFiltersByName()
         {
@@ -89,8 +96,13 @@ namespace BakTracker.Tests
             {
                 Ui.Find<Control>(main, "searchBox").Text = "ALP";
                 Assert.Equal(new[] { "Alpha" }, Names(main));
+                WaitForCurrentChanged(main);
+                Ui.Find<Control>(main, "searchBox").Text = "none";
+                Assert.Empty(Names(main));
+                Ui.WaitFor(() => !Ui.Find<Button>(main, "btnEdit").Enabled && Ui.Find<Panel>(main, "pnlOverlay").Visible);
                 Ui.Find<Control>(main, "searchBox").Text = "";
                 Assert.Equal(new[] { "Alpha", "Beta" }, Names(main));
+                WaitForButtons(main);
             });
         }
 
@@ -149,7 +161,7 @@ namespace BakTracker.Tests
         [Fact]
         public void DeleteAsksByNameOrCountAndNoKeepsTheTasks()
         {
-            SaveTask("Alpha");
+            SaveTask("Alpha").CreateOrUpdateScheduledTask();
             SaveTask("Beta");
             SaveTask("Gamma");
             WithMain(main =>
@@ -160,17 +172,22 @@ namespace BakTracker.Tests
                 Click(main, "btnDelete");
                 Assert.Equal(3, Names(main).Length);
 
-                m_ui.ExpectMessage(DialogResult.Yes);
+                grid.CurrentCell = grid.Rows[2].Cells[0];
+                m_ui.ExpectMessage(DialogResult.Yes, text => Assert.Contains("\"Gamma\"", text));
                 Click(main, "btnDelete");
-                Assert.Equal(new[] { "Beta", "Gamma" }, Names(main));
+                Assert.Equal(new[] { "Alpha", "Beta" }, Names(main));
+                grid.CurrentCell = grid.Rows[1].Cells[0];
+                Assert.Equal("Beta", grid.GetSelectedDataBoundItems<BackupTaskInfo>(true).Single().Name);
 
                 grid.SelectAll();
+                WaitForCurrentChanged(main);
                 m_ui.ExpectMessage(DialogResult.Yes, text => Assert.Contains("2 backup tasks", text));
                 Click(main, "btnDelete");
                 Assert.Empty(Names(main));
-                Ui.WaitFor(() => Ui.Find<Panel>(main, "pnlOverlay").Visible);
+                Ui.WaitFor(() => !Ui.Find<Button>(main, "btnEdit").Enabled && Ui.Find<Panel>(main, "pnlOverlay").Visible);
             });
             Assert.Empty(Directory.GetFiles(m_ui.TasksFolder));
+            Assert.Empty(Directory.GetFiles(m_ui.SchtasksFolder));
         }
 
         [Fact]

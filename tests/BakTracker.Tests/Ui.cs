@@ -115,6 +115,14 @@ namespace BakTracker.Tests
 
         private void HandleDialogs()
         {
+            Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !m_handled.Contains(f)
+                && f.GetType().Name == "MessageBoxForm" && (m_expected.Count == 0 || !m_expected.Peek().Key(f)));
+            if (message != null)
+            {
+                m_handled.Add(message);
+                Fail(new Exception("Unexpected message: " + MessageText(message)));
+                return;
+            }
             if (m_expected.Count == 0) return;
             var expected = m_expected.Peek();
             Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !m_handled.Contains(f) && expected.Key(f));
