@@ -23,12 +23,7 @@ namespace BakTracker.Tests
 
         private BackupTask SaveTask(Action<BackupTask> setUp = null)
         {
-            return MainWindowTests.SaveTask("Sales", t =>
-            {
-                m_sql.Connect(t, "Sales");
-                t.DestinationFolder = m_destination;
-                if (setUp != null) setUp(t);
-            });
+            return SaveSalesTask(m_destination, setUp);
         }
 
         private static BackupCreator Run(BackupTask task)

@@ -16,11 +16,7 @@ namespace BakTracker.Tests
         public RestoreTests()
         {
             m_sql.CreateDatabase("Sales", "sales data");
-            m_task = MainWindowTests.SaveTask("Sales", t =>
-            {
-                m_sql.Connect(t, "Sales");
-                t.DestinationFolder = m_ui.DataFolder;
-            });
+            m_task = SaveSalesTask(m_ui.DataFolder);
         }
 
         private string Backup(CompressionType compressionType)

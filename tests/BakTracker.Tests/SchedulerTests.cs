@@ -17,12 +17,7 @@ namespace BakTracker.Tests
         public SchedulerTests()
         {
             m_sql.CreateDatabase("Sales", "sales data");
-            m_task = MainWindowTests.SaveTask("Sales", t =>
-            {
-                m_sql.Connect(t, "Sales");
-                t.DestinationFolder = m_ui.DataFolder;
-                t.StartTime = DateTime.Today.AddHours(2).AddMinutes(30);
-            });
+            m_task = SaveSalesTask(m_ui.DataFolder, t => t.StartTime = DateTime.Today.AddHours(2).AddMinutes(30));
         }
 
         public override void Dispose()

@@ -56,6 +56,17 @@ namespace BakTracker.Tests
         protected readonly Ui m_ui = new Ui();
         protected readonly SqlStandIn m_sql = new SqlStandIn();
 
+        /// <summary>Saves a task that backs up the stand-in's database Sales to the destination folder.</summary>
+        protected BackupTask SaveSalesTask(string destinationFolder, Action<BackupTask> setUp = null)
+        {
+            return MainWindowTests.SaveTask("Sales", t =>
+            {
+                m_sql.Connect(t, "Sales");
+                t.DestinationFolder = destinationFolder;
+                if (setUp != null) setUp(t);
+            });
+        }
+
         public virtual void Dispose()
         {
             m_sql.Dispose();
