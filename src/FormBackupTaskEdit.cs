@@ -91,6 +91,7 @@ namespace RalnoVel.BakTracker.WindowsUI
         protected FormBackupTaskEdit()
         {
             InitializeComponent();
+            components.Add(m_timerStatus);
             // Zero is shown as "(Never)" for retention and "(No maximum)" for backups per day, so
             // 0 acts as the off value for both.
             this.ctlDeleteBackupsOlderThanXDays.AddDisplayValue("(" + StringsBtb.Never + ")", 0);
@@ -254,22 +255,24 @@ namespace RalnoVel.BakTracker.WindowsUI
                 }
             }
 
-            var form = new FormConnectionStringSelect("Softbiz", "Cooperative");
-            if (form.ShowDialog() != DialogResult.OK)
-                return;
+            using (var form = new FormConnectionStringSelect("Softbiz", "Cooperative"))
+            {
+                if (form.ShowDialog() != DialogResult.OK)
+                    return;
 
-            var connectionString = form.Selected;
-            if (connectionString == null)
-                return;
+                var connectionString = form.Selected;
+                if (connectionString == null)
+                    return;
 
-            // Every connection field, including Name, is overwritten from the chosen entry; a
-            // cancelled dialog or a null selection leaves the task unchanged.
-            m_instance.Name = connectionString.Name;
-            m_instance.InstanceName = connectionString.InstanceName;
-            m_instance.DatabaseName = connectionString.DatabaseName;
-            m_instance.IntegratedSecurity = connectionString.IntegratedSecurity;
-            m_instance.UserName = connectionString.UserName;
-            m_instance.Password = connectionString.Password;
+                // Every connection field, including Name, is overwritten from the chosen entry; a
+                // cancelled dialog or a null selection leaves the task unchanged.
+                m_instance.Name = connectionString.Name;
+                m_instance.InstanceName = connectionString.InstanceName;
+                m_instance.DatabaseName = connectionString.DatabaseName;
+                m_instance.IntegratedSecurity = connectionString.IntegratedSecurity;
+                m_instance.UserName = connectionString.UserName;
+                m_instance.Password = connectionString.Password;
+            }
         }
 
         private void LoadDatabaseNames(object sender, EventArgs e)
@@ -357,8 +360,8 @@ namespace RalnoVel.BakTracker.WindowsUI
 
             try
             {
-                m_instance.DeleteScheduledTask();
-                lblStatus.Text = StringsBtb.TaskSchedulerUpdatedSuccessfully;
+                if (m_instance.DeleteScheduledTask())
+                    lblStatus.Text = StringsBtb.ScheduledTaskDeletedSuccessfully;
                 StartTimerStatus();
             }
             catch (Exception ex)
@@ -491,6 +494,7 @@ namespace RalnoVel.BakTracker.WindowsUI
             var form = new FormBackupLogItems(m_instance);
             form.SetAsCentredSmallerDialog(this);
             form.ShowDialog();
+            form.Dispose();
         }
 
         protected override void OnCurrentItemChanged()

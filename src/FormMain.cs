@@ -13,6 +13,7 @@ namespace RalnoVel.BakTracker.WindowsUI
 	{
 		private const string UPDATE_INFO_URI = @"http://updates.example/BakTracker/RalnoVel.BakTracker.UpdateInfo.txt";
 		private System.Windows.Forms.Timer m_timerCurrentChanged = new System.Windows.Forms.Timer();
+		private bool m_isBackupRunning;
 		private bool m_isManualCheckForProgrammeUpdates = false;
 
 		public FormMain()
@@ -104,6 +105,9 @@ namespace RalnoVel.BakTracker.WindowsUI
 		private void Edit()
 		{
 			BackupTask backupTask = BackupTask;
+			if ( backupTask == null )
+				return;
+
 			Edit( backupTask );
 		}
 
@@ -111,6 +115,7 @@ namespace RalnoVel.BakTracker.WindowsUI
 		{
 			FormBackupTaskEdit f = new FormBackupTaskEdit( backupTask );
 			f.ShowDialog();
+			f.Dispose();
 
 			// Rebinds after the dialog closes whatever its result, so the grid reflects saves and
 			// cancels alike.
@@ -205,6 +210,7 @@ namespace RalnoVel.BakTracker.WindowsUI
 			// The run button stays disabled until the worker completes, so one task runs at a time
 			// from this form.
 			btnRunBackupTask.Enabled = false;
+			m_isBackupRunning = true;
 			progressBar.Visible = true;
 
 			splitContainer.Panel2Collapsed = false;
@@ -222,6 +228,7 @@ namespace RalnoVel.BakTracker.WindowsUI
 		private void OnBackupCreatorWorkerRunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e )
 		{
 			btnRunBackupTask.Enabled = true;
+			m_isBackupRunning = false;
 			progressBar.Visible = false;
 
 			BackupCreatorWorker worker = ( BackupCreatorWorker ) sender;
@@ -252,6 +259,7 @@ namespace RalnoVel.BakTracker.WindowsUI
 			var f = new FormBackupLogItems( backupTask );
 			f.SetAsCentredSmallerDialog( this );
 			f.ShowDialog();
+			f.Dispose();
 		}
 
 		private void RestoreDatabase( object sender, EventArgs e )
@@ -365,12 +373,12 @@ namespace RalnoVel.BakTracker.WindowsUI
 			m_timerCurrentChanged.Tick -= OnDelayedCurrentChanged;
 
 			// A null current item means an empty or filtered-out list; every button that needs a
-			// selected task is disabled then.
+			// selected task is disabled then, and the run button while a backup runs.
 			bool enabled = bindList.Current != null;
 			btnEdit.Enabled = enabled;
 			btnDelete.Enabled = enabled;
 			btnOpenDestinationFolderLocation.Enabled = enabled;
-			btnRunBackupTask.Enabled = enabled;
+			btnRunBackupTask.Enabled = enabled && !m_isBackupRunning;
 			btnViewBackupLog.Enabled = enabled;
 
 			SetUpOverlay();

@@ -34,9 +34,10 @@ namespace BakTracker.Tests
         }
 
         [Fact]
-        public void RunFromTheMainWindowShowsTheOutputAndTheLastRun()
+        public void RunFromTheMainWindowShowsTheOutputAndTheLastRunAndRunsOneAtATime()
         {
             SaveTask();
+            SaveTask(t => t.Name = "Stock");
             m_ui.Run(() =>
             {
                 using (var main = new FormMain())
@@ -44,8 +45,16 @@ namespace BakTracker.Tests
                     main.Show();
                     var run = Ui.Find<Button>(main, "btnRunBackupTask");
                     Ui.WaitFor(() => run.Enabled);
+                    // The stand-in's backup waits for its file lock, held here until the selection has moved.
+                    object files = Ui.Field<object>(Ui.Field<object>(m_sql, "m_server"), "m_filesLock");
+                    System.Threading.Monitor.Enter(files);
                     run.PerformClick();
                     Assert.False(Ui.Find<SplitContainer>(main, "splitContainer").Panel2Collapsed);
+                    var grid = Ui.Find<Grid>(main, "grid");
+                    grid.CurrentCell = grid.Rows[1].Cells[0];
+                    MainWindowTests.WaitForCurrentChanged(main);
+                    Assert.False(run.Enabled);
+                    System.Threading.Monitor.Exit(files);
                     Ui.WaitFor(() => run.Enabled);
                     string output = Ui.Find<TextBox>(main, "txtOutput").Text;
                     Assert.Contains("Backing up database Sales", output);

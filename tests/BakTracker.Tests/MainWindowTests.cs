@@ -81,7 +81,7 @@ namespace BakTracker.Tests
         }
 
         /// <summary>Waits until the main window has handled the last change of the current task.</summary>
-        private static void WaitForCurrentChanged(FormMain main)
+        internal static void WaitForCurrentChanged(FormMain main)
         {
             var timer = Ui.Field<Timer>(main, "m_timerCurrentChanged");
             Ui.WaitFor(() => !timer.Enabled);
@@ -130,9 +130,9 @@ namespace BakTracker.Tests
         }
 
         [Fact]
-        public void EditSavesOnOKAndApplyAndCancelDropsTheChanges()
+        public void EditSavesOnOKAndApplyAndCancelDropsTheChangesAndAMissingTaskOpensNoEditor()
         {
-            SaveTask("Old");
+            BackupTask task = SaveTask("Old");
             WithMain(main =>
             {
                 WaitForButtons(main);
@@ -155,6 +155,12 @@ namespace BakTracker.Tests
                 typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0)) });
                 Assert.Equal(new[] { "Renamed" }, Names(main));
+
+                File.Delete(task.FileName);
+                m_ui.ExpectMessage(DialogResult.OK);
+                Click(main, "btnEdit");
+                m_ui.WaitForDialogs();
+                Assert.False(Application.OpenForms.OfType<FormBackupTaskEdit>().Any());
             });
         }
 
